@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Suspended : MonoBehaviour {
+
+    // 暂停
+    private bool L;
+    public GameObject a;
+    public AudioSource music;
+    private Animator anim;
+	void Start () {
+        a.SetActive(false);
+        music.volume = PlayerPrefs.GetInt("sound");
+        anim = a.GetComponent<Animator>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+    public void OnSuspended()
+    {
+        if (!L)
+        {
+            // timeScale 0 freezes deltaTime-driven movement. The L guard keeps repeated pause or
+            // resume presses from acting twice.
+            Time.timeScale = 0;
+            L = true;
+            a.SetActive(true);
+        }
+
+    }
+    public void OnRestore()
+    {
+        if (L)
+        {
+            music.Play();
+            Time.timeScale = 1;
+            L = false;
+            a.SetActive(false);
+        }
+        
+    }
+    public void OnQuit()
+    {
+        music.Play();
+        Application.Quit();
+    }
+    public void OnStart()
+    {
+        music.Play();
+        SceneManager.LoadScene("Start");
+    }
+}
