@@ -43,7 +43,7 @@ public class PlatformManager : MonoBehaviour {
     private void Prepare()
     {
         //碎片平台
-        if(platform == Platform.Disapper)
+        if(platform == Platform.DisappearPlatform)
         {
             // The crumble Animator lives on the parent and is frozen at speed 0 until the player
             // lands; the parent is also what gets hidden once the animation ends.
@@ -147,7 +147,7 @@ public class PlatformManager : MonoBehaviour {
     //碎落平台
     private void OnDisapper()
     {
-        if (platform == Platform.Disapper)
+        if (platform == Platform.DisappearPlatform)
         {
             // The state info is read before the animator speed changes, so it reflects the
             // previous frame.
@@ -305,7 +305,7 @@ public class PlatformManager : MonoBehaviour {
     private void OnCollisionEnter2D(Collision2D collision)
     {
         //碎片平台开始计数
-        if(collision.gameObject.tag == "P" && platform == Platform.Disapper)
+        if(collision.gameObject.tag == "P" && platform == Platform.DisappearPlatform)
         {
             disapperTimeBool = true;
         }

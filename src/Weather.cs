@@ -72,6 +72,10 @@ public class Weather : MonoBehaviour
         {
             time -= Time.deltaTime;
         }
+        else
+        {
+            Iint();
+        }
         // The scale sign mirrors the wind sprite for each direction. Calm leaves the last scale in
         // place.
         if (windValue > 80 && windValue <= 90)
