@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using DragonBones;
@@ -33,22 +34,26 @@ public static class Program
         if (Application.quitRequested) Console.WriteLine("the game asked to quit");
     }
 
-    // Splits a line into words, keeping an object's name whole even where it holds spaces, as
-    // "Main Camera" and "Property (1)" do.
+    // Splits a line into words, keeping an object's name whole where it holds spaces, as
+    // "Main Camera" and "Property (1)" do: after the action, and as send's argument.
     public static string[] Words(string line)
     {
-        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        for (int n = words.Length - 1; n > 1; n--)
+        List<string> words = new List<string>(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+        Join(words, 1);
+        Join(words, 3);
+        return words.ToArray();
+    }
+
+    private static void Join(List<string> words, int at)
+    {
+        for (int n = words.Count - at; n > 1; n--)
         {
-            string name = string.Join(" ", words, 1, n);
+            string name = string.Join(" ", words.GetRange(at, n));
             if (Scenes.Get(name) == null) continue;
-            string[] rest = new string[words.Length - n + 1];
-            rest[0] = words[0];
-            rest[1] = name;
-            Array.Copy(words, n + 1, rest, 2, words.Length - n - 1);
-            return rest;
+            words.RemoveRange(at, n);
+            words.Insert(at, name);
+            return;
         }
-        return words;
     }
 
     private static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
@@ -119,7 +124,7 @@ public static class Program
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsLiteral) continue;
+                    if (f.IsLiteral || (f.IsStatic && t.Assembly == typeof(GameObject).Assembly)) continue;
                     text += $" {f.Name.Replace("k__BackingField", "").Trim('<', '>')}={Format(f.GetValue(f.IsStatic ? null : c))}";
                 }
             }
