@@ -75,7 +75,7 @@ public static class Scenes
     {
         GameObject go = Make(name, parent, tag, x, y, types);
         go.layer = GroundLayer;
-        go.AddComponent<BoxCollider2D>().size = new Vector2(6, 0.2f);
+        go.AddComponent<BoxCollider2D>().size = new Vector2(4, 0.2f);
         return go;
     }
 

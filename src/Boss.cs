@@ -195,7 +195,7 @@ public class Boss : MonoBehaviour
                     stone_4.SetActive(false);
                 }
             }
-            else if (timeL >= 6.8f && timeL < 7.6f)
+            else if (timeL >= 6 && timeL < 6.8f)
             {
                 if (stone_5.activeSelf)
                 {

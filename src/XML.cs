@@ -125,7 +125,7 @@ public class XML : MonoBehaviour {
                         Debug.Log(level.GetAttribute("id"));
                         foreach (XmlElement node in level.ChildNodes)
                         {
-                            if (System.Array.IndexOf(nodeNames, node.Name) >= 0)
+                            if (System.Array.IndexOf(nodeNames, node.Name) >= 0 || node.Name.StartsWith("CommonPlatform_"))
                             {
                                 Debug.Log(node.InnerText);
                             }

@@ -369,7 +369,7 @@ public class JobTests
         Assert.Contains("CommonPlatform||(0.0, -1.0, 0.0)__", xml);
         Assert.Contains("<Reddragon>Axle||(0.0, -20.0, 0.0)__</Reddragon>", xml);
         Assert.DoesNotContain("Reddragon||", xml);
-        Assert.Contains("\n0\n", written.ToString().Replace("\r", ""));
+        Assert.Contains("\n0\n0CommonPlatform||(0.0, -1.0, 0.0)__", written.ToString().Replace("\r", ""));
         Assert.Contains("\nChain||(0.0, -7.0, 0.0)__\n", written.ToString().Replace("\r", ""));
         File.WriteAllText(path, xml.Replace("-1.0", "-9.0"));
         GamePlay();
