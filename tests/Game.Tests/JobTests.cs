@@ -185,6 +185,7 @@ public class JobTests
         Assert.Equal(0, Get<Animator>("Chain").GetInteger("anim"));
         Assert.False(Active("Wind"));
 
+        GamePlay();
         Do("move Player 0 -6.4", "send ChainPlatform OnCollisionEnter2D Player", "send Player OnCollisionEnter2D ChainPlatform");
         Assert.Same(Obj("ChainPlatform").transform, Obj("Player").transform.parent);
         Assert.True(PlatformManager.chainBool);
@@ -392,7 +393,9 @@ public class JobTests
 
         Fresh();
         Do("send StartGame OnSound", "send StartGame OnStartGame", "frames 1", "send Intro OnTriggerEnter2D Character", "frames 4");
-        foreach (string name in new[] { "FlamePlatform", "Player", "Property", "Property (1)", "Suspended", "Boss", "碎落平台音效" })
+        Obj("Bocca").SetActive(true);
+        Do("frames 1");
+        foreach (string name in new[] { "FlamePlatform", "Bocca", "Player", "Property", "Property (1)", "Suspended", "Boss", "碎落平台音效" })
         {
             Assert.True(Get<AudioSource>(name).volume == 0, name);
         }

@@ -35,6 +35,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void PickupsTurnToLifeAboutOnceInEleven()
+    {
+        GamePlay();
+        GameObject[] pickups = new GameObject[330];
+        for (int i = 0; i < pickups.Length; i++) pickups[i] = new GameObject("Pickup", typeof(LifeIsRandom), typeof(Animator));
+        Do("frames 1");
+        int lives = System.Array.FindAll(pickups, p => p.tag == "Life").Length;
+        Assert.InRange(lives, 15, 45);
+        Assert.Equal(pickups.Length - lives, System.Array.FindAll(pickups, p => p.tag == "Gold").Length);
+    }
+
+    [Fact]
     public void CoinDigitsSplitAndMoveAndStopAt9999()
     {
         GamePlay();
