@@ -57,23 +57,11 @@ namespace DragonBones
         public AnimationState GotoAndPlayByTime(string animationName, float time = 0, int playTimes = -1)
         {
             lastAnimationName = animationName;
-            return new AnimationState(animationName, time, playTimes);
+            return new AnimationState();
         }
     }
 
-    public class AnimationState
-    {
-        public readonly string name;
-        public readonly float currentTime;
-        public readonly int playTimes;
-
-        public AnimationState(string name, float currentTime, int playTimes)
-        {
-            this.name = name;
-            this.currentTime = currentTime;
-            this.playTimes = playTimes;
-        }
-    }
+    public class AnimationState { }
 
     public class EventObject
     {

@@ -209,11 +209,9 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
     /// <summary>An asynchronous scene load: it reaches 0.9 at the end of the frame it starts in, and
     /// switches the scene, done, at the end of the next.</summary>
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal readonly string sceneName;
         public float progress { get; internal set; }

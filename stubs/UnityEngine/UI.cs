@@ -17,14 +17,13 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         private static readonly Material defaultMaterial = new Material();
-        private Material _material;
 
         /// <summary>Host's part: set by SetMaterialDirty, cleared by a PreRender rebuild.</summary>
         public bool materialDirty;
 
         public RectTransform rectTransform => transform as RectTransform;
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
-        public virtual Material material { get => _material ?? defaultMaterial; set => _material = value; }
+        public virtual Material material => defaultMaterial;
         public virtual Texture mainTexture => null;
 
         public virtual void SetMaterialDirty() => materialDirty = true;
@@ -63,10 +62,9 @@ namespace UnityEngine.EventSystems
         public Camera pressEventCamera;
     }
 
-    public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 }

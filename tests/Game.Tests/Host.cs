@@ -12,6 +12,23 @@ static class Host
         foreach (string action in actions) Program.Act(Program.Words(action));
     }
 
+    /// <summary>What the game logs while the host does those actions.</summary>
+    public static string Logged(System.Action actions)
+    {
+        System.IO.TextWriter log = System.Console.Error;
+        System.IO.StringWriter written = new System.IO.StringWriter();
+        System.Console.SetError(written);
+        try
+        {
+            actions();
+        }
+        finally
+        {
+            System.Console.SetError(log);
+        }
+        return written.ToString().Replace("\r", "");
+    }
+
     /// <summary>A first run: no saved settings, the "Start" scene started.</summary>
     public static void Fresh(int seed = 1)
     {

@@ -72,21 +72,14 @@ public class JobTests
     {
         Fresh();
         Do("send StartGame OnStartGame", "frames 1");
-        TextWriter log = System.Console.Error;
-        StringWriter written = new StringWriter();
-        System.Console.SetError(written);
-        try
+        string log = Logged(() =>
         {
             Do("send Intro OnTriggerEnter2D Character", "frames 1");
             Assert.Equal("Loading", SceneManager.GetActiveScene().name);
             Do("frames 2");
-        }
-        finally
-        {
-            System.Console.SetError(log);
-        }
-        Assert.Contains("sampleuser0", written.ToString());
-        Assert.Contains("sampleuser90", written.ToString());
+        });
+        Assert.Contains("sampleuser0", log);
+        Assert.Contains("sampleuser90", log);
         Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
     }
 
@@ -355,23 +348,13 @@ public class JobTests
     {
         string path = Application.dataPath + "/my.xml";
         File.Delete(path);
-        TextWriter log = System.Console.Error;
-        StringWriter written = new StringWriter();
-        System.Console.SetError(written);
-        try
-        {
-            GamePlay();
-        }
-        finally
-        {
-            System.Console.SetError(log);
-        }
+        string log = Logged(() => GamePlay());
         string xml = File.ReadAllText(path);
         Assert.Contains("CommonPlatform||(0.0, -1.0, 0.0)__", xml);
         Assert.Contains("<Reddragon>Axle||(0.0, -20.0, 0.0)__</Reddragon>", xml);
         Assert.DoesNotContain("Reddragon||", xml);
-        Assert.Contains("\n0\n0CommonPlatform||(0.0, -1.0, 0.0)__", written.ToString().Replace("\r", ""));
-        Assert.Contains("\nChain||(0.0, -7.0, 0.0)__\n", written.ToString().Replace("\r", ""));
+        Assert.Contains("\n0\n0CommonPlatform||(0.0, -1.0, 0.0)__", log);
+        Assert.Contains("\nChain||(0.0, -7.0, 0.0)__\n", log);
         File.WriteAllText(path, xml.Replace("-1.0", "-9.0"));
         GamePlay();
         Assert.Contains("CommonPlatform||(0.0, -9.0, 0.0)__", File.ReadAllText(path));
