@@ -138,6 +138,7 @@ public static class Program
         {
             case null: return "null";
             case Component c: return c.gameObject.name;
+            case Material m: return "Material " + m.color;
             case UnityEngine.Object o: return o.name ?? o.GetType().Name;
             case float f: return f.ToString("0.###", CultureInfo.InvariantCulture);
             case LayerMask mask: return mask.value.ToString();
