@@ -85,8 +85,6 @@ namespace UnityEngine
             return null;
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null);
-
         /// <summary>Calls that method, public or private, on each MonoBehaviour of this object.</summary>
         public void SendMessage(string methodName, object value)
         {
