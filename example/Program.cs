@@ -60,8 +60,10 @@ public static class Program
 
     private static GameObject Object(string name) => Scenes.Get(name) ?? throw new ArgumentException("no object " + name);
 
+    // As in Unity, what has just loaded or been activated starts before input reaches it.
     public static string Act(string[] words)
     {
+        Frames.StartPending();
         switch (words[0])
         {
             case "frames":
@@ -115,7 +117,8 @@ public static class Program
 
     private static string Show(GameObject go)
     {
-        string text = $"{go.name}: active {go.activeInHierarchy}, tag {go.tag}, position {go.transform.position}";
+        Vector3 scale = go.transform.localScale;
+        string text = $"{go.name}: active {go.activeInHierarchy}, tag {go.tag}, position {go.transform.position}, scale ({Format(scale.x)}, {Format(scale.y)}, {Format(scale.z)})";
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform) continue;

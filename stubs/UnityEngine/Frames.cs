@@ -24,12 +24,7 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour mb in Behaviours())
-            {
-                if (mb.started || !Live(mb)) continue;
-                mb.started = true;
-                mb.Call("Start", null);
-            }
+            StartPending();
             foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Live(mb)) mb.Call("FixedUpdate", null);
             foreach (MonoBehaviour mb in Behaviours()) if (mb.started && Live(mb)) mb.Call("Update", null);
             foreach (Coroutine c in coroutines.ToArray())
@@ -43,6 +38,17 @@ namespace UnityEngine
                 foreach (Animator a in go.GetComponents<Animator>()) if (a.enabled) a.Advance(Time.deltaTime);
             }
             SceneManager.EndOfFrame();
+        }
+
+        /// <summary>Start for each enabled behaviour of an active object that has not started.</summary>
+        public static void StartPending()
+        {
+            foreach (MonoBehaviour mb in Behaviours())
+            {
+                if (mb.started || !Live(mb)) continue;
+                mb.started = true;
+                mb.Call("Start", null);
+            }
         }
 
         private static bool Live(MonoBehaviour mb) => mb.enabled && mb.gameObject.activeInHierarchy;

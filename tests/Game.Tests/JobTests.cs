@@ -50,7 +50,7 @@ public class JobTests
     public void VolumeSliderSavesClampedVolumeRestoresItAndGamePlayAppliesIt()
     {
         Fresh();
-        Do("send StartGame OnSet", "frames 1", "drag Volume 540 960");
+        Do("send StartGame OnSet", "drag Volume 540 960", "frames 1");
         Assert.Equal(0f, Position("Volume").x, 3);
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("volume"), 3);
         Do("drag Volume 1080 960");
@@ -61,7 +61,7 @@ public class JobTests
         Assert.Equal(-1f, PlayerPrefs.GetFloat("volumePosition"), 3);
         Do("drag Volume 540 960");
         Scenes.Start();
-        Do("frames 1", "send StartGame OnSet", "frames 1");
+        Do("send StartGame OnSet", "frames 1");
         Assert.Equal(0f, Position("Volume").x, 3);
         Do("send StartGame OnStartGame", "frames 1", "send Intro OnTriggerEnter2D Character", "frames 4");
         Assert.Equal(0.4f, Get<AudioSource>("GameManager").volume, 3);
