@@ -90,7 +90,9 @@ public static class Program
                 moved.position = new Vector3(Number(words[2]), Number(words[3]), moved.position.z);
                 return $"moved {words[1]} to {moved.position}";
             case "play":
-                Object(words[1]).GetComponent<Animator>().Play(words[2]);
+                Animator animator = Object(words[1]).GetComponent<Animator>();
+                if (words.Length > 3) animator.lengths[words[2]] = Number(words[3]);
+                animator.Play(words[2]);
                 return $"{words[1]} plays {words[2]}";
             case "event":
                 Object(words[1]).GetComponent<UnityArmatureComponent>().DispatchDBEvent(EventObject.FRAME_EVENT, new EventObject { name = words[2] });

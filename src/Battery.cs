@@ -25,9 +25,9 @@ public class Battery : MonoBehaviour
         if (activated)
         {
             anim.SetInteger("anim", 1);
-            // The fired flag makes the shells and kaipao switch on only once, near the end of
-            // "paotai_1".
-            if (Gold.normalizedTime > Gold.length - 0.6f && Gold.IsName("paotai_1") && !fired)
+            // The fired flag makes the shells and kaipao switch on only once, 0.6 s before the end
+            // of "paotai_1".
+            if (Gold.normalizedTime > 1 - 0.6f / Gold.length && Gold.IsName("paotai_1") && !fired)
             {
                 shells.SetActive(true);
                 kaipao.SetActive(true);

@@ -17,7 +17,7 @@ public class L : MonoBehaviour
         {
             anim.SetInteger("anim", 1);
             AnimatorStateInfo Gold = anim.GetCurrentAnimatorStateInfo(0);
-            if (Gold.normalizedTime >= Gold.length && Gold.IsName("Gold_1"))
+            if (Gold.normalizedTime >= 1 && Gold.IsName("Gold_1"))
             {
                 // The collider is re-enabled before hiding, so the object can trigger again if it
                 // is reactivated.

@@ -163,9 +163,8 @@ public class PlatformManager : MonoBehaviour {
                 else
                 {
                     // From 65% of the crumble animation the collider is switched off so the player
-                    // falls through. music.Play runs on every frame in this window, which restarts
-                    // the sound each frame.
-                    if(anim_info.normalizedTime >= 0.65f)
+                    // falls through, and the sound starts once, with it.
+                    if(anim_info.normalizedTime >= 0.65f && disapperBox.enabled)
                     {
                         disapperBox.enabled = false;
                         music.Play();

@@ -131,7 +131,7 @@ public class Player : MonoBehaviour
         if (PropertyManagement.allBool == true)
         {
             Color ColorFrom = Color.white;
-            Vector4 ColorTo = new Vector4(1f, 0.4f, 0f, 0f);
+            Vector4 ColorTo = new Vector4(1f, 0.4f, 0f, 1f);
             float ChangeTime = 1f;
             // PingPong over 1 s gives a 0 to 1 to 0 factor, so the tint swings between white and
             // orange every 2 s.
@@ -161,11 +161,11 @@ public class Player : MonoBehaviour
             }
             else
             {
-                if (PropertyManagement.hitBool == true && _mechaArmatureComp.animation.lastAnimationName != "hit")
+                if (PropertyManagement.hitBool == true)
                 {
                     _mechaArmatureComp.animation.Play("hit", 1);
-                    // hit is cleared right after the animation starts so it plays once per hit;
-                    // death is not cleared, so movement stays off.
+                    // hit is cleared right after the animation starts so it plays once per hit, even
+                    // when the last clip is still hit; death is not cleared, so movement stays off.
                     PropertyManagement.hitBool = false;
                 }
             }
@@ -222,21 +222,22 @@ public class Player : MonoBehaviour
                         break;
                 }
 
-                // Below the death height the camera stops following and the collider is switched
-                // off, so the player drops out of view.
+                // Below the death height, once the gauge has reached its last step, the camera
+                // stops following and the collider is switched off, so the player drops out of view.
                 if (transform.position.y < fallingMax)
                 {
-                    GameObject.Find("Main Camera").GetComponent<CameraScript>().enabled = false;
-                    Boss.L = true;
-                    if (Property.activeSelf == true)
-                    {
-
-                    }
                     if (pointerToTheBool == false)
                     {
                         // Unless the gauge has reached its last step, the death height moves 20
                         // units lower, so only a fall that reaches the last step is fatal.
                         fallingMax = transform.position.y - 20;
+                        return;
+                    }
+                    GameObject.Find("Main Camera").GetComponent<CameraScript>().enabled = false;
+                    Boss.L = true;
+                    if (Property.activeSelf == true)
+                    {
+
                     }
                     GetComponent<CapsuleCollider2D>().enabled = false;
                     // The fall sound plays only once, when the player is more than 5 units below

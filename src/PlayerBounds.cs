@@ -9,9 +9,8 @@ public class PlayerBounds : MonoBehaviour
 
     private void Start()
     {
-        // The screen corners give the horizontal limits in world space. These are compared with
-        // localPosition, so they line up only while the player has no offset parent, and being
-        // carried by a chain platform breaks that.
+        // The screen corners give the horizontal limits in world space, which are compared with
+        // the world position, so they hold while a chain platform carries the player too.
         Vector3 tr = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,0));
         Vector3 br = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
         minX = br.x;
@@ -23,13 +22,13 @@ public class PlayerBounds : MonoBehaviour
     private void Update()
     {
         //左边界
-        if (gameObject.transform.localPosition.x <= minX)
+        if (gameObject.transform.position.x <= minX)
         {
             // The position is clamped and the static flag tells Player to drop the speed into the
             // wall.
-            Vector3 v = gameObject.transform.localPosition;
+            Vector3 v = gameObject.transform.position;
             v.x = minX;
-            gameObject.transform.localPosition = v;
+            gameObject.transform.position = v;
             Debug.Log("左屏幕边界");
             leftBorder = true;
         }
@@ -39,11 +38,11 @@ public class PlayerBounds : MonoBehaviour
         }
 
         //右边界
-        if (gameObject.transform.localPosition.x >= maxX)
+        if (gameObject.transform.position.x >= maxX)
         {
-            Vector3 v = gameObject.transform.localPosition;
+            Vector3 v = gameObject.transform.position;
             v.x = maxX;
-            gameObject.transform.localPosition = v;
+            gameObject.transform.position = v;
             Debug.Log("右屏幕边界");
             rightBorder = true;
         }

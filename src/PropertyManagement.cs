@@ -190,7 +190,7 @@ public class PropertyManagement:MonoBehaviour {
                 transform.parent.gameObject.SetActive(false);
                 if (Invincible.activeSelf)
                 {
-                    Invincible.SetActive(true);
+                    Invincible.SetActive(false);
                 }
                 // Every death path sets Boss.L.
                 Boss.L = true;
@@ -213,7 +213,7 @@ public class PropertyManagement:MonoBehaviour {
                 ove.SetActive(true);
                 if (Invincible.activeSelf)
                 {
-                    Invincible.SetActive(true);
+                    Invincible.SetActive(false);
                 }
                 Boss.L = true;
             }
@@ -243,7 +243,7 @@ public class PropertyManagement:MonoBehaviour {
                 transform.parent.gameObject.SetActive(false);
                 if (Invincible.activeSelf)
                 {
-                    Invincible.SetActive(true);
+                    Invincible.SetActive(false);
                 }
                 Boss.L = true;
             }
@@ -277,7 +277,7 @@ public class PropertyManagement:MonoBehaviour {
             transform.parent.gameObject.SetActive(false);
             if (Invincible.activeSelf)
             {
-                Invincible.SetActive(true);
+                Invincible.SetActive(false);
             }
             Boss.L = true;
         }

@@ -11,6 +11,7 @@ public class ScoreUI :MonoBehaviour {
 
     public Sprite[] textureArray;
     public static int coinValue;
+    private int fenshu = 100;//分数，每次接触加一
     private void Start()
     {
 
@@ -27,7 +28,6 @@ public class ScoreUI :MonoBehaviour {
     {
        
         // Digits are split for the sprites, e.g. 101 gives ones 1, tens 0 and hundreds 1.
-        int fenshu = 100;
         if (fenshu < 999)//当小于最大分数999
         {
             fenshu++;

@@ -55,8 +55,8 @@ public class StartGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Volume is reapplied every frame, so a sound toggle takes effect immediately.
-        music.volume = PlayerPrefs.GetInt("sound");
+        // Volume is reapplied every frame, so a sound toggle or the slider takes effect immediately.
+        music.volume = PlayerPrefs.GetInt("sound") * PlayerPrefs.GetFloat("volume");
 
     }
     public void OnStartGame()

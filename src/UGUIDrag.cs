@@ -31,9 +31,9 @@ public class UGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
         Debug.Log("3");
     }
     void Start () {
-        // Saved position is restored only when "volume" exists. Otherwise 1.49 is written as the
-        // default handle x.
-        if (PlayerPrefs.HasKey("volume"))
+        // Saved position is restored only when "volumePosition" exists. Otherwise 1.49 is written
+        // as the default handle x.
+        if (PlayerPrefs.HasKey("volumePosition"))
         {
             volume = PlayerPrefs.GetFloat("volume");
             GetComponent<RectTransform>().position = new Vector3(PlayerPrefs.GetFloat("volumePosition"), GetComponent<RectTransform>().position.y, 0);
@@ -52,9 +52,9 @@ public class UGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
         {
             if (isDrag)
             {
-                // The handle follows the pointer only while inside (-1, 1.5), then is clamped
+                // The handle follows the pointer only while inside [-1, 1.5], then is clamped
                 // back, so it can overshoot by at most one event before snapping to the edge.
-                if (rect.position.x > -1 && rect.position.x < 1.5f)
+                if (rect.position.x >= -1 && rect.position.x <= 1.5f)
                 {
                     rect.position = new Vector3((globalMousePos + offset).x, rect.position.y, 0);
                 }

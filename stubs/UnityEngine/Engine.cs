@@ -92,8 +92,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays one state at a time; each state lasts 1 s. Transitions are the controller asset's
-    /// work, which the host does by calling Play.
+    /// Plays one state at a time; a state lasts 1 s unless the host gives its clip length.
+    /// Transitions are the controller asset's work, which the host does by calling Play.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -101,6 +101,9 @@ namespace UnityEngine
         private string state = "";
         internal float time;
         public float speed = 1;
+
+        /// <summary>Host's part: clip lengths in seconds by state, as the controller asset has them.</summary>
+        public readonly Dictionary<string, float> lengths = new Dictionary<string, float>();
 
         public void SetInteger(string name, int value) => integers[name] = value;
         public int GetInteger(string name) => integers.TryGetValue(name, out int v) ? v : 0;
@@ -111,7 +114,7 @@ namespace UnityEngine
             time = 0;
         }
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, time);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, time, lengths.TryGetValue(state, out float length) ? length : 1);
 
         internal void Advance(float deltaTime) => time += deltaTime * speed;
     }
@@ -120,12 +123,13 @@ namespace UnityEngine
     {
         private readonly string state;
         public float normalizedTime { get; }
-        public float length => 1;
+        public float length { get; }
 
-        internal AnimatorStateInfo(string state, float time)
+        internal AnimatorStateInfo(string state, float time, float length)
         {
             this.state = state;
-            normalizedTime = time;
+            normalizedTime = time / length;
+            this.length = length;
         }
 
         public bool IsName(string name) => state == name;

@@ -1,6 +1,7 @@
 using System.IO;
 using DragonBones;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -53,6 +54,13 @@ public class JobTests
         Do("send StartGame OnSet", "drag Volume 540 960", "frames 1");
         Assert.Equal(0f, Position("Volume").x, 3);
         Assert.Equal(0.4f, PlayerPrefs.GetFloat("volume"), 3);
+        Assert.Equal(0.4f, Get<AudioSource>("StartGame").volume, 3);
+        UGUIDrag slider = Get<UGUIDrag>("Volume");
+        PointerEventData At(float x) => new PointerEventData { position = new Vector2(x, 960), pressEventCamera = Camera.main };
+        slider.OnBeginDrag(At(540));
+        slider.OnDrag(At(1080));
+        slider.OnDrag(At(540));
+        Assert.Equal(0f, Position("Volume").x, 3);
         Do("drag Volume 1080 960");
         Assert.Equal(1.5f, Position("Volume").x, 3);
         Assert.Equal(1f, PlayerPrefs.GetFloat("volume"), 3);
@@ -179,7 +187,7 @@ public class JobTests
         Assert.False(Active("Wind"));
 
         GamePlay();
-        Do("move Player 0 -6.4", "send ChainPlatform OnCollisionEnter2D Player", "send Player OnCollisionEnter2D ChainPlatform");
+        Do("move ChainPlatform 1 -7", "move Player 0 -6.4", "send ChainPlatform OnCollisionEnter2D Player", "send Player OnCollisionEnter2D ChainPlatform");
         Assert.Same(Obj("ChainPlatform").transform, Obj("Player").transform.parent);
         Assert.True(PlatformManager.chainBool);
         Obj("ChainPlatform").transform.rotation = Quaternion.Euler(0, 0, 10);
@@ -187,6 +195,8 @@ public class JobTests
         Do("send ChainPlatform OnCollisionStay2D Player", "send Player OnCollisionStay2D ChainPlatform", "frames 1");
         Assert.Equal(0f, Obj("Player").transform.rotation.z);
         Assert.True(Position("Player").x < 0);
+        Do("move Player 3.5 -6.4", "frames 1");
+        Assert.Equal(2.8125f, Position("Player").x, 3);
         Do("send ChainPlatform OnCollisionExit2D Player");
         Assert.Null(Obj("Player").transform.parent);
         Assert.False(PlatformManager.chainBool);
@@ -201,8 +211,12 @@ public class JobTests
         Assert.True(crumble.enabled);
         Do("frames 15");
         Assert.False(crumble.enabled);
-        Assert.True(Get<AudioSource>("碎落平台音效").isPlaying);
-        Do("frames 20");
+        AudioSource crumbling = Get<AudioSource>("碎落平台音效");
+        Assert.True(crumbling.isPlaying);
+        crumbling.Stop();
+        Do("frames 1");
+        Assert.False(crumbling.isPlaying);
+        Do("frames 19");
         Assert.False(Active("Disappear"));
         Assert.True(crumble.enabled);
 
@@ -247,7 +261,7 @@ public class JobTests
         Assert.Equal(new[] { "1", "2", "3" }, new[] { Sprite("ScoreHundred"), Sprite("ScoreTen"), Sprite("ScoreAone") });
         Assert.False(Active("Scoreqian"));
 
-        Do("send Coin OnTriggerEnter2D Property (1)", "frames 1", "play Coin Gold_1", "frames 58");
+        Do("send Coin OnTriggerEnter2D Property (1)", "frames 1", "play Coin Gold_1 2", "frames 118");
         Assert.Equal(1, Get<Animator>("Coin").GetInteger("anim"));
         Assert.True(Active("Coin"));
         Do("frames 5");
@@ -256,6 +270,9 @@ public class JobTests
         Do("send ScoreUI OnTriggerEnter2D Property (1)");
         Assert.Equal("101", Get<Text>("CoinValue").text);
         Assert.Equal(new[] { "1", "0", "1" }, new[] { Sprite("ScoreUIHundred"), Sprite("ScoreUITen"), Sprite("ScoreUIAone") });
+        Do("send ScoreUI OnTriggerEnter2D Property (1)");
+        Assert.Equal("102", Get<Text>("CoinValue").text);
+        Assert.Equal("2", Sprite("ScoreUIAone"));
     }
 
     [Fact]
@@ -341,6 +358,13 @@ public class JobTests
 
         Do("send Property OnOve", "frames 1");
         Assert.Equal("Intro", SceneManager.GetActiveScene().name);
+
+        GamePlay();
+        glold.life = 2;
+        Do("send Property OnTriggerEnter2D Monster", "frames 200", "send Property OnTriggerEnter2D Monster", "frames 1");
+        Assert.False(PropertyManagement.hitBool);
+        Do("press RightButton", "frames 6");
+        Assert.True(Position("Player").x < 0);
     }
 
     [Fact]

@@ -31,7 +31,7 @@ public class RuleTests
         Get<UGUIDrag>("Volume").OnBeginDrag(new PointerEventData { position = new Vector2(1080, 960), pressEventCamera = Camera.main });
         Assert.Equal(2.8125f, Position("Volume").x, 3);
         Assert.Equal(1f, PlayerPrefs.GetFloat("volume"));
-        Assert.False(PlayerPrefs.HasKey("volumePosition"));
+        Assert.Equal(1.49f, PlayerPrefs.GetFloat("volumePosition"));
     }
 
     [Fact]
@@ -134,7 +134,9 @@ public class RuleTests
     {
         GamePlay();
         Do("send Player OnCollisionEnter2D CommonPlatform", "move Player 0 -19.5", "frames 1", "move Player 0 -21", "frames 1", "move Player 0 -27", "frames 1");
-        Assert.False(Get<CameraScript>("Main Camera").enabled);
+        Assert.True(Get<CameraScript>("Main Camera").enabled);
+        Assert.True(Get<CapsuleCollider2D>("Player").enabled);
+        Assert.False(Boss.L);
         Assert.False(Player.fallingDistanceBool);
 
         GamePlay();
