@@ -228,8 +228,8 @@ public static class Scenes
         shell.shellsGame = new[] { new Sprite("shell_0"), new Sprite("shell_1"), new Sprite("shell_2") };
         battery.shells = shell.gameObject;
 
-        // The level file is written from the platform group; the holder's name is the level id.
-        Make("0", null, typeof(XML)).GetComponent<XML>().platform = new[] { platforms };
+        // The level file is written from the platform group under the holder's name as the level id.
+        Make("XML", null, typeof(XML)).GetComponent<XML>().platform = new[] { platforms };
 
         Make("BGCollector", null, "Untagged", 0, 8, typeof(BGCollector), typeof(BoxCollider2D));
         Make("BG", null, typeof(SpriteRenderer), typeof(BG_Adaptive)).GetComponent<SpriteRenderer>().sprite = new Sprite("BG", 2.5f, 5);

@@ -119,8 +119,8 @@ public class XML : MonoBehaviour {
             {
                 for (int i = 0; i < platform.Length; i++)
                 {
-                    // Levels are matched by id against the platform index as text, e.g. "0".
-                    if (level.GetAttribute("id") == i.ToString())
+                    // Levels are matched by id against this object's name, which createXml writes as the id.
+                    if (level.GetAttribute("id") == gameObject.name)
                     {
                         Debug.Log(level.GetAttribute("id"));
                         foreach (XmlElement node in level.ChildNodes)
@@ -130,7 +130,7 @@ public class XML : MonoBehaviour {
                                 Debug.Log(node.InnerText);
                             }
                         }
-                        // Stops at the first matching index for this level.
+                        // Each matching level is logged once.
                         break;
                     }
                 }

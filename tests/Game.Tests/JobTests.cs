@@ -377,7 +377,7 @@ public class JobTests
         Assert.Contains("CommonPlatform||(0.0, -1.0, 0.0)__", xml);
         Assert.Contains("<Reddragon>Axle||(0.0, -20.0, 0.0)__</Reddragon>", xml);
         Assert.DoesNotContain("Reddragon||", xml);
-        Assert.Contains("\n0\n0CommonPlatform||(0.0, -1.0, 0.0)__", log);
+        Assert.Contains("\nXML\n0CommonPlatform||(0.0, -1.0, 0.0)__", log);
         Assert.Contains("\nChain||(0.0, -7.0, 0.0)__\n", log);
         File.WriteAllText(path, xml.Replace("-1.0", "-9.0"));
         GamePlay();
