@@ -92,14 +92,14 @@ public class StartGame : MonoBehaviour {
         {
             soundBool = false;
             sound = 0;
-            PlayerPrefs.SetInt("sound", (int)sound);
+            PlayerPrefs.SetInt("sound", sound);
             imageSound.sprite = soundOFF;
         }
         else
         {
             soundBool = true;
             sound = 1;
-            PlayerPrefs.SetInt("sound", (int)sound);
+            PlayerPrefs.SetInt("sound", sound);
             imageSound.sprite = soundON;
         }
     }

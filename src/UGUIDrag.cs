@@ -16,18 +16,18 @@ public class UGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
     public void OnBeginDrag(PointerEventData eventData)
     {
         isDrag = false;
-        SetDragObjPostion(eventData);
+        SetDragObjPosition(eventData);
         Debug.Log("1");
     }
     public void OnDrag(PointerEventData eventData)
     {
         isDrag = true;
-        SetDragObjPostion(eventData);
+        SetDragObjPosition(eventData);
         Debug.Log("2");
     }
     public void OnEndDrag(PointerEventData eventData)
     {
-        SetDragObjPostion(eventData);
+        SetDragObjPosition(eventData);
         Debug.Log("3");
     }
     void Start () {
@@ -44,7 +44,7 @@ public class UGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
         }
     }
     //设置滑块位置并保存音量
-    private void SetDragObjPostion(PointerEventData eventData)
+    private void SetDragObjPosition(PointerEventData eventData)
     {
         RectTransform rect = GetComponent<RectTransform>();
         Vector3 globalMousePos;

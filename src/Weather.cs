@@ -7,7 +7,7 @@ public class Weather : MonoBehaviour
 
     private float time;
     /// <summary>
-    /// At 49 the wind stays calm until Iint picks a new value.
+    /// At 49 the wind stays calm until Init picks a new value.
     /// </summary>
     private int windValue = 49;
     public int windMin;
@@ -26,7 +26,7 @@ public class Weather : MonoBehaviour
         wind.SetActive(false);
 
     }
-    void Iint()
+    void Init()
     {
         time = Random.Range(windMin, windMax + 1);
         // windValue is 0–100 (101 values). 0–80 means calm (81/101). 81–90 sets leftWind and
@@ -74,7 +74,7 @@ public class Weather : MonoBehaviour
         }
         else
         {
-            Iint();
+            Init();
         }
         // The scale sign mirrors the wind sprite for each direction. Calm leaves the last scale in
         // place.
