@@ -34,12 +34,12 @@ public class Boss : MonoBehaviour
 
     public GameObject Player;
     /// <summary>
-    /// L latches true when the boss touches a "P" collider, and that stops all boss movement. It is
-    /// static, so Start resets it.
+    /// stopBool latches true when the boss touches a "P" collider, and that stops all boss movement.
+    /// It is static, so Start resets it.
     /// </summary>
-    public static bool L = false;
-    private float shellsTime;
-    private float shellsTimes;
+    public static bool stopBool = false;
+    private float shellsSlowTime;
+    private float shellsStopTime;
     private Animator anim;
     public GameObject animBoss;
     public GameObject stone;
@@ -57,7 +57,7 @@ public class Boss : MonoBehaviour
     public float speedTime = 10;
     public float speedIncrease = 0.25f;
     public float speedMax = 2;//最大速度
-    private float timeL = 0.25f;
+    private float stoneTime = 0.25f;
     void Start()
     {
         stone.SetActive(false);
@@ -69,7 +69,7 @@ public class Boss : MonoBehaviour
         stone_6.SetActive(false);
         stone_7.SetActive(false);
         stone_8.SetActive(false);
-        L = false;
+        stopBool = false;
         // The boss starts at x 0, 10.5 units above the player.
         transform.localPosition = new Vector2(0, Player.transform.localPosition.y + 10.5f);
 
@@ -82,24 +82,24 @@ public class Boss : MonoBehaviour
         // While "Boss2" plays, each 0.8 s window shows the next stone. The second chain hides each
         // stone 2 s after its window opens: stone at 2.0, stone_1 at 2.8. stone_6 to stone_8 are
         // hidden during the next cycle's windows.
-        if (anim.GetCurrentAnimatorStateInfo(0).IsName("Boss2") && timeL >= 0)
+        if (anim.GetCurrentAnimatorStateInfo(0).IsName("Boss2") && stoneTime >= 0)
         {
-            timeL += Time.deltaTime;
-            if (timeL < 0.8)
+            stoneTime += Time.deltaTime;
+            if (stoneTime < 0.8)
             {
                 if (!stone.activeSelf)
                 {
                     stone.SetActive(true);
                 }
             }
-            else if (timeL >= 0.8f && timeL < 1.6f)
+            else if (stoneTime >= 0.8f && stoneTime < 1.6f)
             {
                 if (!stone_1.activeSelf)
                 {
                     stone_1.SetActive(true);
                 }
             }
-            else if (timeL >= 1.6f && timeL < 2.4f)
+            else if (stoneTime >= 1.6f && stoneTime < 2.4f)
             {
                 if (!stone_2.activeSelf)
                 {
@@ -110,7 +110,7 @@ public class Boss : MonoBehaviour
                     stone_7.SetActive(false);
                 }
             }
-            else if (timeL >= 2.4f && timeL < 3.2f)
+            else if (stoneTime >= 2.4f && stoneTime < 3.2f)
             {
                 if (!stone_3.activeSelf)
                 {
@@ -121,7 +121,7 @@ public class Boss : MonoBehaviour
                     stone_8.SetActive(false);
                 }
             }
-            else if (timeL >= 3.2f && timeL < 4)
+            else if (stoneTime >= 3.2f && stoneTime < 4)
             {
                 if (!stone_4.activeSelf)
                 {
@@ -132,88 +132,88 @@ public class Boss : MonoBehaviour
                     stone_6.SetActive(false);
                 }
             }
-            else if (timeL >= 4 && timeL < 4.8f)
+            else if (stoneTime >= 4 && stoneTime < 4.8f)
             {
                 if (!stone_5.activeSelf)
                 {
                     stone_5.SetActive(true);
                 }
             }
-            else if (timeL >= 4.8f && timeL < 5.6f)
+            else if (stoneTime >= 4.8f && stoneTime < 5.6f)
             {
                 if (!stone_6.activeSelf)
                 {
                     stone_6.SetActive(true);
                 }
             }
-            else if (timeL >= 5.6f && timeL < 6.4f)
+            else if (stoneTime >= 5.6f && stoneTime < 6.4f)
             {
                 if (!stone_7.activeSelf)
                 {
                     stone_7.SetActive(true);
                 }
             }
-            else if (timeL >= 6.4f && timeL < 7.2f)
+            else if (stoneTime >= 6.4f && stoneTime < 7.2f)
             {
                 if (!stone_8.activeSelf)
                 {
                     stone_8.SetActive(true);
                 }
             }
-            if (timeL > 2 && timeL < 2.8f)
+            if (stoneTime > 2 && stoneTime < 2.8f)
             {
                 if (stone.activeSelf)
                 {
                     stone.SetActive(false);
                 }
             }
-            else if (timeL >= 2.8f && timeL < 3.6f)
+            else if (stoneTime >= 2.8f && stoneTime < 3.6f)
             {
                 if (stone_1.activeSelf)
                 {
                     stone_1.SetActive(false);
                 }
             }
-            else if (timeL >= 3.6f && timeL < 4.4f)
+            else if (stoneTime >= 3.6f && stoneTime < 4.4f)
             {
                 if (stone_2.activeSelf)
                 {
                     stone_2.SetActive(false);
                 }
             }
-            else if (timeL >= 4.4f && timeL < 5.2)
+            else if (stoneTime >= 4.4f && stoneTime < 5.2)
             {
                 if (stone_3.activeSelf)
                 {
                     stone_3.SetActive(false);
                 }
             }
-            else if (timeL >= 5.2f && timeL < 6)
+            else if (stoneTime >= 5.2f && stoneTime < 6)
             {
                 if (stone_4.activeSelf)
                 {
                     stone_4.SetActive(false);
                 }
             }
-            else if (timeL >= 6 && timeL < 6.8f)
+            else if (stoneTime >= 6 && stoneTime < 6.8f)
             {
                 if (stone_5.activeSelf)
                 {
                     stone_5.SetActive(false);
                 }
             }
-            else if (timeL >= 7.2f)
+            else if (stoneTime >= 7.2f)
             {
-                timeL = 0;
+                stoneTime = 0;
             }
         }
-        if (!L)
+        if (!stopBool)
         {
             // After a shell hit the boss stands still for 0.5 s. It then moves at speed - 0.5 for
             // another 0.5 s. Its speed ramp also pauses while it stands still.
-            if (shellsTimes > 0)
+            if (shellsStopTime > 0)
             {
-                shellsTimes -= Time.deltaTime;
+                shellsStopTime -= Time.deltaTime;
             }
             else
             {
@@ -236,9 +236,9 @@ public class Boss : MonoBehaviour
                     }
                     time = speedTime;
                 }
-                if (shellsTime > 0)
+                if (shellsSlowTime > 0)
                 {
-                    shellsTime -= Time.deltaTime;
+                    shellsSlowTime -= Time.deltaTime;
                     // With speed 1 this is 0.5 units/s. A speed below 0.5 would move the boss
                     // upward.
                     transform.position += Vector3.down * Time.deltaTime * (speed - 0.5f);
@@ -260,13 +260,13 @@ public class Boss : MonoBehaviour
     {
         if (collision.tag == "P")
         {
-            L = true;
+            stopBool = true;
         }
         if (collision.tag == "shells")
         {
             // Another hit restarts both timers; it does not add to them.
-            shellsTimes = 0.5f;
-            shellsTime = 0.5f;
+            shellsStopTime = 0.5f;
+            shellsSlowTime = 0.5f;
         }
     }
 }

@@ -234,7 +234,7 @@ public class Player : MonoBehaviour
                         return;
                     }
                     GameObject.Find("Main Camera").GetComponent<CameraScript>().enabled = false;
-                    Boss.L = true;
+                    Boss.stopBool = true;
                     if (Property.activeSelf == true)
                     {
 

@@ -192,8 +192,8 @@ public class PropertyManagement:MonoBehaviour {
                 {
                     Invincible.SetActive(false);
                 }
-                // Every death path sets Boss.L.
-                Boss.L = true;
+                // Every death path sets Boss.stopBool.
+                Boss.stopBool = true;
             }
         }
         if (collision.tag == "MonsterPlatform")
@@ -215,7 +215,7 @@ public class PropertyManagement:MonoBehaviour {
                 {
                     Invincible.SetActive(false);
                 }
-                Boss.L = true;
+                Boss.stopBool = true;
             }
         }
         if (collision.tag == "Reddragon")
@@ -245,7 +245,7 @@ public class PropertyManagement:MonoBehaviour {
                 {
                     Invincible.SetActive(false);
                 }
-                Boss.L = true;
+                Boss.stopBool = true;
             }
         }
         // Boss contact kills regardless of lives or invincibility and forces life to 0.
@@ -279,7 +279,7 @@ public class PropertyManagement:MonoBehaviour {
             {
                 Invincible.SetActive(false);
             }
-            Boss.L = true;
+            Boss.stopBool = true;
         }
 
     }

@@ -13,7 +13,7 @@ public class StartGame : MonoBehaviour {
     public Sprite soundON;
     //进入设置页面按钮  
     public GameObject setInterface;
-    private bool L=true;
+    private bool startBool=true;
     // 关闭按钮动画
     private Animator anim;
     //声音开关标志位
@@ -63,13 +63,13 @@ public class StartGame : MonoBehaviour {
     {
         
        
-            // L keeps repeated clicks from starting the scene load more than once.
-            if (L)
+            // startBool keeps repeated clicks from starting the scene load more than once.
+            if (startBool)
             {
                 SceneManager.LoadScene("Intro");
 
                 music.Play();
-                L = false;
+                startBool = false;
             }
      
     }

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class Suspended : MonoBehaviour {
 
     // 暂停
-    private bool L;
+    private bool suspendedBool;
     public GameObject a;
     public AudioSource music;
     private Animator anim;
@@ -20,23 +20,23 @@ public class Suspended : MonoBehaviour {
 	}
     public void OnSuspended()
     {
-        if (!L)
+        if (!suspendedBool)
         {
-            // timeScale 0 freezes deltaTime-driven movement. The L guard keeps repeated pause or
-            // resume presses from acting twice.
+            // timeScale 0 freezes deltaTime-driven movement. The suspendedBool guard keeps repeated
+            // pause or resume presses from acting twice.
             Time.timeScale = 0;
-            L = true;
+            suspendedBool = true;
             a.SetActive(true);
         }
 
     }
     public void OnRestore()
     {
-        if (L)
+        if (suspendedBool)
         {
             music.Play();
             Time.timeScale = 1;
-            L = false;
+            suspendedBool = false;
             a.SetActive(false);
         }
         

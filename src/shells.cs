@@ -6,7 +6,7 @@ public class shells :MonoBehaviour {
     private int iShells;
     public AudioSource music;
     // bool值
-    private bool L;
+    private bool hitBool;
     // Animator
      private Animator anim;
     /// <summary>
@@ -40,7 +40,7 @@ public class shells :MonoBehaviour {
     {
         AnimatorStateInfo anistate = anim.GetCurrentAnimatorStateInfo(0);
 
-        if (L)
+        if (hitBool)
         {
             anim.SetInteger("anim", 1);
             // The shell hides only once the beiji_1 state has nearly finished, so the hit
@@ -65,12 +65,12 @@ public class shells :MonoBehaviour {
     //碰撞  当碰撞为boss时贝壳消失
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // The L guard makes a repeated boss overlap not restart the hit sequence.
+        // The hitBool guard makes a repeated boss overlap not restart the hit sequence.
         if (collision.tag == "BOSS")
         {
-            if(!L)
+            if(!hitBool)
             {
-                L = true;
+                hitBool = true;
             }
 
 

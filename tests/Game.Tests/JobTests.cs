@@ -151,7 +151,7 @@ public class JobTests
         Assert.Equal("jump1", Anim("Player"));
         Do("move Player 0 -30", "frames 1");
         Assert.False(Get<CameraScript>("Main Camera").enabled);
-        Assert.True(Boss.L);
+        Assert.True(Boss.stopBool);
         Assert.True(Player.fallingDistanceBool);
         AudioSource fall = Get<AudioSource>("Player");
         Assert.True(fall.isPlaying);
@@ -349,7 +349,7 @@ public class JobTests
         Assert.True(Active("Aerial"));
         Assert.True(Active("Ove"));
         Assert.False(Active("Player"));
-        Assert.True(Boss.L);
+        Assert.True(Boss.stopBool);
         float y = Position("Aerial").y;
         Do("play Aerial fall", "frames 54");
         Assert.Equal(y, Position("Aerial").y);

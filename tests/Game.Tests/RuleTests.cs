@@ -136,7 +136,7 @@ public class RuleTests
         Do("send Player OnCollisionEnter2D CommonPlatform", "move Player 0 -19.5", "frames 1", "move Player 0 -21", "frames 1", "move Player 0 -27", "frames 1");
         Assert.True(Get<CameraScript>("Main Camera").enabled);
         Assert.True(Get<CapsuleCollider2D>("Player").enabled);
-        Assert.False(Boss.L);
+        Assert.False(Boss.stopBool);
         Assert.False(Player.fallingDistanceBool);
 
         GamePlay();
@@ -145,7 +145,7 @@ public class RuleTests
         Do("move Player 2.5 -5.5", "frames 1");
         Assert.Equal(272f, Get<RectTransform>("Pointer").anchoredPosition.y);
         Do("move Player 2.5 -19.5", "frames 1", "move Player 2.5 -21", "frames 1");
-        Assert.True(Boss.L);
+        Assert.True(Boss.stopBool);
         Assert.False(Get<CapsuleCollider2D>("Player").enabled);
         Assert.False(Player.fallingDistanceBool);
         Do("move Player 2.5 -27", "frames 1");
@@ -202,7 +202,7 @@ public class RuleTests
         Do("frames 200", "send Property OnTriggerEnter2D Monster", "frames 1");
         Assert.Equal("death", Anim("Player"));
         Assert.True(Active("Ove"));
-        Assert.True(Boss.L);
+        Assert.True(Boss.stopBool);
         Assert.True(Get<BoxCollider2D>("Property").enabled);
         Do("frames 50");
         Assert.False(Get<BoxCollider2D>("Property").enabled);
