@@ -21,13 +21,13 @@ public class Battery : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        AnimatorStateInfo Gold = anim.GetCurrentAnimatorStateInfo(0);
+        AnimatorStateInfo stateInfo = anim.GetCurrentAnimatorStateInfo(0);
         if (activated)
         {
             anim.SetInteger("anim", 1);
             // The fired flag makes the shells and kaipao switch on only once, 0.6 s before the end
             // of "paotai_1".
-            if (Gold.normalizedTime > 1 - 0.6f / Gold.length && Gold.IsName("paotai_1") && !fired)
+            if (stateInfo.normalizedTime > 1 - 0.6f / stateInfo.length && stateInfo.IsName("paotai_1") && !fired)
             {
                 shells.SetActive(true);
                 kaipao.SetActive(true);

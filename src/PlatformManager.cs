@@ -16,11 +16,11 @@ public class PlatformManager : MonoBehaviour {
     /*怪物平台*/
     private bool PatrolTheDirectionBool;//判断走路方向 true=左 false=右
     private int PatrolTheDirectionRandom;//随机取值1-10 
-    private float blamePosition;//记录Y轴定位
+    private float monsterPosition;//记录Y轴定位
     public float PatrolLocationMax;//最大值
     public float PatrolLocationMin;//最小值
-    private bool blameAttack;//进入怪物区域攻击玩家
-    private float blameAttackTime; //攻击时间
+    private bool monsterAttack;//进入怪物区域攻击玩家
+    private float monsterAttackTime; //攻击时间
     public UnityEngine.Transform[] grandFa;//祖爷爷节点
 
     /*红龙*/
@@ -28,7 +28,7 @@ public class PlatformManager : MonoBehaviour {
     public GameObject bocca;//喷火
     public GameObject BoccaCollider_1;
     public GameObject BoccaCollider_2;
-    private float PrepareFooTime; //装炮
+    private float PrepareFireTime; //装炮
     private bool attackBool; //攻击动画
 
     public AudioSource music;//音效
@@ -104,7 +104,7 @@ public class PlatformManager : MonoBehaviour {
             BoccaCollider_1.SetActive(false);
             BoccaCollider_2.SetActive(false);
             //装炮时间
-            PrepareFooTime = Random.Range(0, 5);
+            PrepareFireTime = Random.Range(0, 5);
             if (_mechaArmatureComp != null)
             {
                 // Frame events in the armature drive the fire object: "huwu" shows it and "huwu1"
@@ -186,7 +186,7 @@ public class PlatformManager : MonoBehaviour {
     {
         if(platform == Platform.MonsterPlatform)
         {
-            if (blameAttack == false)
+            if (monsterAttack == false)
             {
                 // The bool true moves the monster toward larger X up to the Min bound, and false
                 // moves it toward smaller X down to the Max bound; each end flips the bool.
@@ -220,14 +220,14 @@ public class PlatformManager : MonoBehaviour {
             }
         }
         //攻击时间
-        if(blameAttackTime > 0)
+        if(monsterAttackTime > 0)
         {
-            blameAttackTime -= Time.deltaTime;
-            // The attack flag is cleared once less than 0.25 s is left. blameAttackTime is never
+            monsterAttackTime -= Time.deltaTime;
+            // The attack flag is cleared once less than 0.25 s is left. monsterAttackTime is never
             // set in this class, so the block runs only if it is set from elsewhere.
-            if (blameAttackTime < 0.25f)
+            if (monsterAttackTime < 0.25f)
             {
-                blameAttack = false;
+                monsterAttack = false;
             }
         }
     }
@@ -261,9 +261,9 @@ public class PlatformManager : MonoBehaviour {
             // The fire timing is read from the bocca Animator, not the dragon armature, so the
             // collider windows follow the fire animation.
             AnimatorStateInfo anim_info = anim.GetCurrentAnimatorStateInfo(0);
-            if(PrepareFooTime > 0)
+            if(PrepareFireTime > 0)
             {
-                PrepareFooTime -= Time.deltaTime;
+                PrepareFireTime -= Time.deltaTime;
             }
             else
             {
@@ -293,7 +293,7 @@ public class PlatformManager : MonoBehaviour {
                 if (anim_info.normalizedTime > 0.9f)
                 {
                     bocca.SetActive(false);
-                    PrepareFooTime = 2;
+                    PrepareFireTime = 2;
                     attackBool = false;
                 }
             }
@@ -349,7 +349,7 @@ public class PlatformManager : MonoBehaviour {
     {
         if (collision.gameObject.tag == "Player" && platform == Platform.MonsterPlatform)
         {
-            blameAttack = true;
+            monsterAttack = true;
             //攻击动画
             if (_mechaArmatureComp.animation.lastAnimationName != "attack")
             {
@@ -364,7 +364,7 @@ public class PlatformManager : MonoBehaviour {
     {
         if (collision.gameObject.tag == "Player" && platform == Platform.MonsterPlatform)
         {
-            blameAttack = false;
+            monsterAttack = false;
             //行走动画
             if (_mechaArmatureComp.animation.lastAnimationName != "walk18")
             {
