@@ -24,7 +24,7 @@ public class PlatformManager : MonoBehaviour {
     public UnityEngine.Transform[] grandFa;//祖爷爷节点
 
     /*红龙*/
-    private UnityArmatureComponent _mechaArmatureComp;
+    private UnityArmatureComponent _armatureComp;
     public GameObject bocca;//喷火
     public GameObject BoccaCollider_1;
     public GameObject BoccaCollider_2;
@@ -58,7 +58,7 @@ public class PlatformManager : MonoBehaviour {
         //怪物平台
         if(platform == Platform.MonsterPlatform)
         {
-            _mechaArmatureComp = GetComponent<UnityArmatureComponent>();
+            _armatureComp = GetComponent<UnityArmatureComponent>();
             // The int overload excludes 11, so the result is 0 to 10; values 6 to 10 start the
             // walk with the bool false, and 0 to 5 with it true.
             PatrolTheDirectionRandom = Random.Range(0, 11);
@@ -80,9 +80,9 @@ public class PlatformManager : MonoBehaviour {
             // the monster starts somewhere inside its patrol range.
             PatrolLocation = Random.Range(PatrolLocationMin, PatrolLocationMax);
             transform.localPosition = new Vector2(PatrolLocation, transform.localPosition.y);
-            if (_mechaArmatureComp.animation.lastAnimationName != "walk18")
+            if (_armatureComp.animation.lastAnimationName != "walk18")
             {
-                _mechaArmatureComp.animation.Play("walk18", 1);
+                _armatureComp.animation.Play("walk18", 1);
             }
         }
         //链平台
@@ -93,23 +93,23 @@ public class PlatformManager : MonoBehaviour {
         //红龙
         if(platform == Platform.Reddragon)
         {
-            _mechaArmatureComp = GetComponent<UnityArmatureComponent>();
+            _armatureComp = GetComponent<UnityArmatureComponent>();
             anim = bocca.transform.GetComponent<Animator>();
             //攻击关闭 播放待机动画
-            if (_mechaArmatureComp.animation.lastAnimationName != "fly")
+            if (_armatureComp.animation.lastAnimationName != "fly")
             {
-                _mechaArmatureComp.animation.Play("fly", -1);
+                _armatureComp.animation.Play("fly", -1);
             }
             bocca.SetActive(false);
             BoccaCollider_1.SetActive(false);
             BoccaCollider_2.SetActive(false);
             //装炮时间
             PrepareFireTime = Random.Range(0, 5);
-            if (_mechaArmatureComp != null)
+            if (_armatureComp != null)
             {
                 // Frame events in the armature drive the fire object: "huwu" shows it and "huwu1"
                 // goes back to the looping fly animation.
-                _mechaArmatureComp.AddDBEventListener(EventObject.FRAME_EVENT, OnFrameEventCheck);
+                _armatureComp.AddDBEventListener(EventObject.FRAME_EVENT, OnFrameEventCheck);
             }
         }
     }
@@ -125,9 +125,9 @@ public class PlatformManager : MonoBehaviour {
                 }
                 break;
             case "huwu1":
-                if (_mechaArmatureComp.animation.lastAnimationName != "fly")
+                if (_armatureComp.animation.lastAnimationName != "fly")
                 {
-                    _mechaArmatureComp.animation.Play("fly", -1);
+                    _armatureComp.animation.Play("fly", -1);
                 }
                 break;
         }
@@ -197,7 +197,7 @@ public class PlatformManager : MonoBehaviour {
                         // -Vector3.left is +X, moved at 1 unit per second in the monster's own
                         // space.
                         transform.Translate(-Vector3.left * Time.deltaTime);
-                        _mechaArmatureComp._armature.flipX = false;
+                        _armatureComp._armature.flipX = false;
                     }
                     else
                     {
@@ -210,7 +210,7 @@ public class PlatformManager : MonoBehaviour {
                     if (transform.localPosition.x > PatrolLocationMax)
                     {
                         transform.Translate(Vector3.left * Time.deltaTime);
-                        _mechaArmatureComp._armature.flipX = true;
+                        _armatureComp._armature.flipX = true;
                     }
                     else
                     {
@@ -269,9 +269,9 @@ public class PlatformManager : MonoBehaviour {
             {
                 // attackBool keeps the attack from being started again each frame while the
                 // countdown is at or below zero.
-                if(_mechaArmatureComp.animation.lastAnimationName != "attack" && attackBool == false)
+                if(_armatureComp.animation.lastAnimationName != "attack" && attackBool == false)
                 {
-                    _mechaArmatureComp.animation.Play("attack", 1);
+                    _armatureComp.animation.Play("attack", 1);
                     attackBool = true;
                 }
                 //触发火幕碰撞体
@@ -351,11 +351,11 @@ public class PlatformManager : MonoBehaviour {
         {
             monsterAttack = true;
             //攻击动画
-            if (_mechaArmatureComp.animation.lastAnimationName != "attack")
+            if (_armatureComp.animation.lastAnimationName != "attack")
             {
                 // The attack loops while the player stays in the trigger; leaving the trigger
                 // returns to walk18.
-                _mechaArmatureComp.animation.Play("attack", -1);
+                _armatureComp.animation.Play("attack", -1);
             }
         }
     }
@@ -366,9 +366,9 @@ public class PlatformManager : MonoBehaviour {
         {
             monsterAttack = false;
             //行走动画
-            if (_mechaArmatureComp.animation.lastAnimationName != "walk18")
+            if (_armatureComp.animation.lastAnimationName != "walk18")
             {
-                _mechaArmatureComp.animation.Play("walk18", -1);
+                _armatureComp.animation.Play("walk18", -1);
             }
         }
     }

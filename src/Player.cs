@@ -7,7 +7,7 @@ public class Player : MonoBehaviour
 {
 
     /*动画组件*/
-    private UnityArmatureComponent _mechaArmatureComp;
+    private UnityArmatureComponent _armatureComp;
 
     private float move_X;//X坐标
     private float move_Y;//Y坐标
@@ -65,7 +65,7 @@ public class Player : MonoBehaviour
         // The static mirror lets other scripts read whether the player is standing; it starts
         // false.
         PlatformBool = platform;
-        _mechaArmatureComp = GetComponent<UnityArmatureComponent>();
+        _armatureComp = GetComponent<UnityArmatureComponent>();
 
         /*注册滑动*/
         EventTriggerListener.Get(leftButton.gameObject).onDown = OnButtonDown;
@@ -154,16 +154,16 @@ public class Player : MonoBehaviour
         {
             if (PropertyManagement.deathBool == true)
             {
-                if (_mechaArmatureComp.animation.lastAnimationName != "death")
+                if (_armatureComp.animation.lastAnimationName != "death")
                 {
-                    _mechaArmatureComp.animation.Play("death", 1);
+                    _armatureComp.animation.Play("death", 1);
                 }
             }
             else
             {
                 if (PropertyManagement.hitBool == true)
                 {
-                    _mechaArmatureComp.animation.Play("hit", 1);
+                    _armatureComp.animation.Play("hit", 1);
                     // hit is cleared right after the animation starts so it plays once per hit, even
                     // when the last clip is still hit; death is not cleared, so movement stays off.
                     PropertyManagement.hitBool = false;
@@ -273,7 +273,7 @@ public class Player : MonoBehaviour
                 move_X = 0;
             }
             /*翻转*/
-            _mechaArmatureComp._armature.flipX = false;
+            _armatureComp._armature.flipX = false;
             toward = false;
             OnPlatformAnim();
 
@@ -299,7 +299,7 @@ public class Player : MonoBehaviour
                 move_X = 0;
             }
             /*翻转*/
-            _mechaArmatureComp._armature.flipX = true;
+            _armatureComp._armature.flipX = true;
             toward = true;
             OnPlatformAnim();
 
@@ -322,20 +322,20 @@ public class Player : MonoBehaviour
         {
             // The idle choice is made only right after walking; on a platform marked as a monster
             // platform the nervous clip plays once instead of idle.
-            if (platform == true && _mechaArmatureComp.animation.lastAnimationName == walk)
+            if (platform == true && _armatureComp.animation.lastAnimationName == walk)
             {
                 if (MonsterPlatformBool == true)
                 {
-                    if (_mechaArmatureComp.animation.lastAnimationName != nervous)
+                    if (_armatureComp.animation.lastAnimationName != nervous)
                     {
-                        _mechaArmatureComp.animation.GotoAndPlayByTime(nervous, 0, 1);
+                        _armatureComp.animation.GotoAndPlayByTime(nervous, 0, 1);
                     }
                 }
                 else
                 {
-                    if (_mechaArmatureComp.animation.lastAnimationName != idle)
+                    if (_armatureComp.animation.lastAnimationName != idle)
                     {
-                        _mechaArmatureComp.animation.Play(idle, -1);
+                        _armatureComp.animation.Play(idle, -1);
                     }
                 }
             }
@@ -360,16 +360,16 @@ public class Player : MonoBehaviour
     {
         if (platform == true)
         {
-            if (_mechaArmatureComp.animation.lastAnimationName != walk)
+            if (_armatureComp.animation.lastAnimationName != walk)
             {
-                _mechaArmatureComp.animation.Play(walk, -1);
+                _armatureComp.animation.Play(walk, -1);
             }
         }
         else
         {
-            if (_mechaArmatureComp.animation.lastAnimationName != "jump1")
+            if (_armatureComp.animation.lastAnimationName != "jump1")
             {
-                _mechaArmatureComp.animation.Play("jump1", -1);
+                _armatureComp.animation.Play("jump1", -1);
             }
         }
     }
@@ -489,9 +489,9 @@ public class Player : MonoBehaviour
             rayBool = false;
             MonsterPlatformBool = false;
             ChainPlatform = false;
-            if (_mechaArmatureComp.animation.lastAnimationName != "jump1")
+            if (_armatureComp.animation.lastAnimationName != "jump1")
             {
-                _mechaArmatureComp.animation.Play("jump1", -1);
+                _armatureComp.animation.Play("jump1", -1);
             }
         }
     }
@@ -514,16 +514,16 @@ public class Player : MonoBehaviour
                     // nervous clip play when idle there.
                     if (MonsterPlatformBool == false)
                     {
-                        if (_mechaArmatureComp.animation.lastAnimationName != nervous)
+                        if (_armatureComp.animation.lastAnimationName != nervous)
                         {
-                            _mechaArmatureComp.animation.Play(nervous, 1);
+                            _armatureComp.animation.Play(nervous, 1);
                         }
                         MonsterPlatformBool = true;
                     }
                 }
                 else
                 {
-                    _mechaArmatureComp.animation.GotoAndPlayByTime("jump2", 0, 1);
+                    _armatureComp.animation.GotoAndPlayByTime("jump2", 0, 1);
                 }
             }
         }
