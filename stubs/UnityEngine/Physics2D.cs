@@ -55,7 +55,7 @@ namespace UnityEngine
                 {
                     Vector2 size = c.boxSize;
                     if (!c.enabled || size.x <= 0) continue;
-                    Vector2 centre = c.transform.position + (Vector3)c.offset;
+                    Vector2 centre = c.transform.position + c.offset;
                     if (Enter(origin.x, direction.x, centre.x - size.x / 2, centre.x + size.x / 2, out float x0, out float x1)
                         && Enter(origin.y, direction.y, centre.y - size.y / 2, centre.y + size.y / 2, out float y0, out float y1))
                     {
